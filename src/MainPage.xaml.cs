@@ -1,5 +1,6 @@
 using CommunityToolkit.Mvvm.Messaging;
 using FirebaseAdmin.Messaging;
+using ZendaRio.Messages;
 using ZendaRio.Models;
 using ZendaRio.Platforms.Android;
 using ZendaRio.Services;

@@ -47,11 +47,13 @@ public static class MauiProgram
 
     static void CustomizeWebViewHandler()
     {
+#if ANDROID
         WebViewHandler.Mapper.ModifyMapping("WebChromeClient", (handler, view, args) =>
         {
            
            handler.PlatformView.SetWebChromeClient(new MyWebChromeClient(handler));
 
     });
+#endif
     }
 }

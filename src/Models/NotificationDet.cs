@@ -1,0 +1,4 @@
+namespace ZendaRio.Models
+{
+    public record NotificationDet(string NotTitle, string NotBody);
+}
