@@ -3,6 +3,7 @@ using ZendaRio.Messages;
 using Plugin.FirebasePushNotification;
 using Microsoft.Maui.Storage;
 using Microsoft.Maui.Controls;
+using System.Collections.Generic;
 
 namespace ZendaRio
 {
@@ -44,12 +45,25 @@ namespace ZendaRio
             });
 
             MainPage = new AppShell();
+
+            CrossFirebasePushNotification.Current.OnTokenRefresh += Current_OnTokenRefresh;
+            CrossFirebasePushNotification.Current.OnNotificationReceived += (s, p) => Current_OnNotification(p.Data);
+            CrossFirebasePushNotification.Current.OnNotificationOpened += (s, p) => Current_OnNotification(p.Data);
         }
 
         void Current_OnTokenRefresh(object source, FirebasePushNotificationTokenEventArgs e)
         {
-           
+            Preferences.Set("DeviceToken", e.Token);
+        }
 
+        // Stores the push's NavigationID, title and body together, as MainPage.NavigateToPage reads
+        // them, then tells the pages.
+        void Current_OnNotification(IDictionary<string, object> data)
+        {
+            Preferences.Set("NavigationID", data.TryGetValue("NavigationID", out var id) ? $"{id}" : "");
+            Preferences.Set("NotTitle", data.TryGetValue("title", out var title) ? $"{title}" : "");
+            Preferences.Set("NotBody", data.TryGetValue("body", out var body) ? $"{body}" : "");
+            WeakReferenceMessenger.Default.Send(new PushNotificationReceived(data));
         }
 
         protected override void OnStart()

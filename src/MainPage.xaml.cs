@@ -75,6 +75,8 @@ namespace ZendaRio
                 if (id == "2")
                 {
                     NotificationDet notificationdet2 = new NotificationDet(NotTitle, NotBody);
+                    App.ParentPageRef = this;
+                    await App.ParentPageRef.Navigation.PushAsync(new NewPage2(notificationdet2));
                 }
 
                 // Removing the key makes each stored notification open at most once; without it
