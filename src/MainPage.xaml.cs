@@ -33,8 +33,6 @@ namespace ZendaRio
 
             WeakReferenceMessenger.Default.Register<PushNotificationReceived>(this, (r, m) =>
             {
-                var notificationdata = m.Value;
-
                 // The same handler runs for a live push, while the call in the constructor covers
                 // an app opened from a notification.
                 NavigateToPage();
@@ -65,18 +63,16 @@ namespace ZendaRio
 
                 if (id == "1")
                 {
-                    NotificationDet notificationdet1 = new NotificationDet(NotTitle, NotBody);
                     // The static reference is reassigned on every push, so it points at the most
                     // recently constructed MainPage.
                     App.ParentPageRef = this;
-                    await App.ParentPageRef.Navigation.PushAsync(new NewPage1(notificationdet1));
+                    await App.ParentPageRef.Navigation.PushAsync(new NewPage1(new NotificationDet(NotTitle, NotBody)));
                 }
 
                 if (id == "2")
                 {
-                    NotificationDet notificationdet2 = new NotificationDet(NotTitle, NotBody);
                     App.ParentPageRef = this;
-                    await App.ParentPageRef.Navigation.PushAsync(new NewPage2(notificationdet2));
+                    await App.ParentPageRef.Navigation.PushAsync(new NewPage2(new NotificationDet(NotTitle, NotBody)));
                 }
 
                 // Removing the key makes each stored notification open at most once; without it
@@ -95,10 +91,8 @@ namespace ZendaRio
 
             if (status != PermissionStatus.Granted)
             {
-                var request = await Permissions.RequestAsync<Permissions.Camera>();
+                await Permissions.RequestAsync<Permissions.Camera>();
             }
-
-            return;
         }
 
 
