@@ -45,7 +45,7 @@ namespace ZendaRio
 
             // This runs before _deviceToken is checked; with no saved token the list and message
             // carry a null token.
-            OnCounterClicked();
+            BuildPushMessage();
 
             NavigateToPage();
         }
@@ -96,14 +96,14 @@ namespace ZendaRio
         }
 
 
-        async void OnCounterClicked()
+        async void BuildPushMessage()
         {
 
-            Dictionary<string,string> dd = new Dictionary<string, string>();
-            dd.Add("NavigationID", "1");
+            Dictionary<string,string> data = new Dictionary<string, string>();
+            data.Add("NavigationID", "1");
 
-            Dictionary<string, object> cd = new Dictionary<string, object>();
-            cd.Add("NavigationID", "1");
+            Dictionary<string, object> customData = new Dictionary<string, object>();
+            customData.Add("NavigationID", "1");
 
             PushNotificationRequest request = new PushNotificationRequest();
             request.notification = new NotificationMessageBody
@@ -113,7 +113,7 @@ namespace ZendaRio
             };
 
             
-            request.data = dd;
+            request.data = data;
             request.registration_ids = new List<string>
             {
                 _deviceToken
@@ -135,13 +135,13 @@ namespace ZendaRio
                     Body = "message body"
 
                 },
-                Data = dd,
+                Data = data,
                 Apns = new ApnsConfig
                 {
                     Aps = new Aps()
                     {
                         Badge = 15,
-                        CustomData = cd,
+                        CustomData = customData,
                     }
                 }
             };
